@@ -1,0 +1,22 @@
+using TMPro;
+using UnityEngine;
+
+public class DropdownSample : MonoBehaviour
+{
+    [SerializeField]
+    private TextMeshProUGUI text;
+    [SerializeField]
+    private TMP_Dropdown dropdownWithoutPlaceholder;
+    [SerializeField]
+    private TMP_Dropdown dropdownWithPlaceholder;
+
+    public void OnButtonClick()
+    {
+        // A value of -1 counts as no selection, and only the placeholder dropdown is checked for
+        // it.
+        string message = (dropdownWithPlaceholder.value > -1) ? 
+            "Selected values:\n" + dropdownWithoutPlaceholder.value.ToString() + " - " + dropdownWithPlaceholder.value.ToString() : 
+            "Error: Please make a selection";
+        text.text = message;
+    }
+}
