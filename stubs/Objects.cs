@@ -75,10 +75,7 @@ namespace UnityEngine
 
             foreach (Component component in original.components.Where(c => !(c is Transform)))
             {
-                var componentCopy = (Component)Activator.CreateInstance(component.GetType());
-                componentCopy.gameObject = copy;
-                copy.components.Add(componentCopy);
-                copies[component] = componentCopy;
+                copies[component] = copy.Attach(component.GetType());
             }
 
             foreach (Transform child in original.transform.children)
@@ -129,13 +126,20 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            var component = (Component)Activator.CreateInstance(type);
-            component.gameObject = this;
-            components.Add(component);
+            Component component = Attach(type);
             if (component is MonoBehaviour behaviour)
             {
                 PlayerLoop.Awaken(behaviour);
             }
+            return component;
+        }
+
+        // Adds a new component without waking it
+        internal Component Attach(Type type)
+        {
+            var component = (Component)Activator.CreateInstance(type);
+            component.gameObject = this;
+            components.Add(component);
             return component;
         }
 
