@@ -29,14 +29,10 @@ public class QuickSort : Sort
 
             yield return StartCoroutine(QuickSortAlgorithm(values, cubes, low, pivotIndex - 1));
             yield return StartCoroutine(QuickSortAlgorithm(values, cubes, pivotIndex + 1, high));
-        } else
-        {
-            // Ranges of zero or one element return here, so they never reach the completion check
-            // below.
-            yield break;
         }
         
-        // If last iteration, update gamemanager
+        // If last iteration, update gamemanager. Ranges of zero or one element have nothing to
+        // sort, so a whole array that small is done at once.
         if (low == 0 && high == values.Length -1) gameManager.UpdateDemoManager();
     }
     

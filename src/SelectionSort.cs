@@ -72,8 +72,8 @@ public class SelectionSort : Sort
                     }
                 }
 
-                // Reset color for array to be compared
-                if (compareCube != null)
+                // Reset color for array to be compared, unless it has just become the candidate
+                if (compareCube != null && j != minIndex)
                 {
                     compareCube.ResetSphereColor();
                 }
@@ -90,6 +90,13 @@ public class SelectionSort : Sort
                 GameObject tempCube = cubes[i];
                 cubes[i] = cubes[minIndex];
                 cubes[minIndex] = tempCube;
+
+                // Reset color for the smallest element, which now sits in slot i
+                Cube minCube = cubes[i].GetComponent<Cube>();
+                if (minCube != null)
+                {
+                    minCube.ResetSphereColor();
+                }
 
                 UpdateDisplay();
             }

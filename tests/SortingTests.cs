@@ -49,6 +49,14 @@ public class SortingTests
         Assert.Equal("QuickSort", gameManager.sorts[1].algorithmDisplay.text);
         Assert.Equal(Enumerable.Range(1, 5), gameManager.spawner.values);
         Assert.All(gameManager.spawner.cubes, cube => Assert.True(cube != null));
+
+        // A quick sort of one value is done at once and hands on to the next sort
+        gameManager = Scene.Sorting(3, "QuickSort", "GnomeSort");
+        UnityEngine.Object.Destroy(gameManager.gameObject);
+        gameManager.spawner.Spawn(3, new[] { 3, 1, 2 });
+        gameManager.sorts[0].Run(new[] { 1 }, new[] { gameManager.spawner.cubes[0] });
+        PlayerLoop.Run();
+        Assert.Equal("GnomeSort", gameManager.sorts[1].algorithmDisplay.text);
     }
 
     [Fact]
@@ -61,6 +69,19 @@ public class SortingTests
         }
 
         Assert.Equal(new[] { Color.red, Color.blue, Color.white, Color.white }, gameManager.spawner.cubes.Select(SphereColor));
+        PlayerLoop.Run();
+
+        // A smaller value found stays red as the next candidate
+        gameManager = Scene.Sorting(4, "SelectionSort");
+        UnityEngine.Object.Destroy(gameManager.gameObject);
+        gameManager.spawner.Spawn(4, new[] { 4, 3, 2, 1 });
+        gameManager.sorts[0].Run(gameManager.spawner.values, gameManager.spawner.cubes);
+        while (gameManager.sorts[0].steps < 2)
+        {
+            PlayerLoop.Frame();
+        }
+
+        Assert.Equal(new[] { Color.white, Color.red, Color.blue, Color.white }, gameManager.spawner.cubes.Select(SphereColor));
         PlayerLoop.Run();
     }
 
